@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class BriansHouse : MonoBehaviour
+{
+    public AudioClip[] dropSounds;
+}

@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class UseIK : MonoBehaviour
+{
+    public bool isHandIK;
+}
