@@ -18,7 +18,7 @@ public class Pickupable : MonoBehaviour {
     private void OnCollisionEnter() {
         // Silent during warm-up, or when the scene has no BriansHouse.
         if(!warmUp && bh) {
-            int randomIndex = Random.Range(0, bh.dropSounds.Length - 2);
+            int randomIndex = Random.Range(0, bh.dropSounds.Length);
             AudioSource.PlayClipAtPoint(bh.dropSounds[randomIndex], transform.position);
         }
     }

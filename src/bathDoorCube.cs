@@ -88,10 +88,15 @@ public class bathDoorCube : MonoBehaviour
     {
         // Animations is indexed by press count, so it needs at least as many clips as there are
         // Buttons.
+        int step = it;
         gm.GetComponent<GameManager>().playerchar.GetComponent<Animator>().Play(Animations[it].name);
-        // it advances only after this delay, so a second press within 0.56 s replays the same
-        // clip.
+        // it advances only after this delay and once per step: a second press within 0.56 s
+        // replays the same clip and is not counted.
         yield return new WaitForSeconds(0.56f);
+        if (it != step)
+        {
+            yield break;
+        }
         it++;
         if (it == Buttons.Length)
         {
