@@ -43,7 +43,7 @@ public class bathDoorCube : MonoBehaviour
         // PlayerPosition with the joystick off. Earlier buttons stay visible.
         if(Bath)
         {
-            if (it == (Buttons.Length))
+            if (it == Buttons.Length)
             {
                 it = 0;
                 Bath = false;
@@ -51,10 +51,10 @@ public class bathDoorCube : MonoBehaviour
             else
             {
                 Buttons[it].SetActive(true);
-                gm.GetComponent<GameManager>().playerchar.transform.position = PlayerPosition.transform.position;
-                gm.GetComponent<GameManager>().playerchar.transform.rotation = PlayerPosition.transform.rotation;
-                gm.GetComponent<GameManager>().playerchar.GetComponent<JoystickEvent>().stick.enable = false;
-                gm.GetComponent<GameManager>().playerchar.SetActive(true);
+                gm.playerchar.transform.position = PlayerPosition.transform.position;
+                gm.playerchar.transform.rotation = PlayerPosition.transform.rotation;
+                gm.playerchar.GetComponent<JoystickEvent>().stick.enable = false;
+                gm.playerchar.SetActive(true);
             }
         }
     }
@@ -65,7 +65,7 @@ public class bathDoorCube : MonoBehaviour
         gm.SecCamera.GetComponent<VehicleCamera>().enabled = false;
         gm.SecCamera.transform.position = gm.Lvl5BathCube.transform.position;
         gm.SecCamera.transform.rotation = gm.Lvl5BathCube.transform.rotation;
-        bathAniml[gameplay.count].gameObject.SetActive(true);
+        bathAniml[gameplay.count].SetActive(true);
         yield return new WaitForSeconds(0.1f);
         // Only the first entry starts the button phase. Entering again while Bath is still set
         // completes the level straight away.
@@ -89,7 +89,7 @@ public class bathDoorCube : MonoBehaviour
         // Animations is indexed by press count, so it needs at least as many clips as there are
         // Buttons.
         int step = it;
-        gm.GetComponent<GameManager>().playerchar.GetComponent<Animator>().Play(Animations[it].name);
+        gm.playerchar.GetComponent<Animator>().Play(Animations[it].name);
         // it advances only after this delay and once per step: a second press within 0.56 s
         // replays the same clip and is not counted.
         yield return new WaitForSeconds(0.56f);
@@ -104,7 +104,7 @@ public class bathDoorCube : MonoBehaviour
             {
                 Buttons[i].SetActive(false);
             }
-            gm.GetComponent<GameManager>().screenfadeout();
+            gm.screenfadeout();
             yield return new WaitForSeconds(0.56f);
             bathAniml[gameplay.count].transform.position = SuccessPosition.transform.position;
             bathAniml[gameplay.count].transform.rotation = SuccessPosition.transform.rotation;
