@@ -15,7 +15,7 @@ public class firebase : MonoBehaviour {
 	public void LevelupEvent(int id){
 	// The level is sent as a long, the integer type Firebase parameters carry.
 	Parameter[] LevelUpParameters = {
-		new Parameter(FirebaseAnalytics.ParameterLevel, (long)id)
+		new Parameter(FirebaseAnalytics.ParameterLevel, id)
 		};
 		
 		FirebaseAnalytics.LogEvent(
